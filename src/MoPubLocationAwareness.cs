@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Location detail level for MoPub logging.
+/// </summary>
+public enum MoPubLocationAwareness {
+	TRUNCATED,
+	DISABLED,
+	NORMAL
+}
