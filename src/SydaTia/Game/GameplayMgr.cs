@@ -417,6 +417,8 @@ namespace SydaTia.Game
 
             public override void Execute(GameplayMgr mgr, float dt)
             {
+                // The level keeps updating so EliminateAllSkill clears the board during the wait.
+                mgr.gameLevel.LateUpdate(dt);
                 if (m_DelayTime >= 0)
                 {
                     m_DelayTime += dt;
@@ -485,6 +487,11 @@ namespace SydaTia.Game
 
         private void LoadHistoryRuntimeData()
         {
+            string path = GetLevelDataSavaPath();
+            if (File.Exists(path))
+            {
+                m_HistoryRuntimeData = SerializeHelper.DeserializeJson<GameLevelRuntimeData>(TSingleton<FileMgr>.S.OpenReadStream(path), false);
+            }
         }
 
         private void DeleteHistoryRuntimeData()
@@ -562,8 +569,8 @@ namespace SydaTia.Game
 
         private void OnApplicationFocusChange(int key, params object[] args)
         {
-            // args[0] must be a bool. Only losing focus saves the score; gaining focus does
-            // nothing.
+            // args[0] must be a bool. Only losing focus saves the score and, while recording, the
+            // run; gaining focus does nothing.
             bool focus = (bool)args[0];
             if (focus)
             {
@@ -573,6 +580,10 @@ namespace SydaTia.Game
             if (m_GameLevel != null)
             {
                 historyTopScore = m_GameLevel.totalScore;
+                if (m_RecordRuntimeData)
+                {
+                    SerializeHelper.SerializeJson(GetLevelDataSavaPath(), m_GameLevel.GetSyncedRuntimeData(), false);
+                }
             }
         }
 

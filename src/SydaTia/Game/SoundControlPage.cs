@@ -24,9 +24,8 @@ namespace SydaTia.Game
 			}
 			if (m_MusicSwitch != null)
 			{
-				// The music toggle is set directly from isMusicEnable, but its handler stores the
-				// negation.
-				m_MusicSwitch.isOn = TMonoSingleton<AudioMgr>.S.isMusicEnable;
+				// The music toggle is inverted like the sound toggle: on means music is disabled.
+				m_MusicSwitch.isOn = !TMonoSingleton<AudioMgr>.S.isMusicEnable;
 				m_MusicSwitch.onValueChanged.AddListener(result =>
 				{
 					TMonoSingleton<AudioMgr>.S.isMusicEnable = !result;

@@ -96,10 +96,8 @@ namespace SydaTia.Game
 		private void RandomThemeAsTotalMode(int levelIndex)
 		{
 			// The list must already be built before the first call, because its Count is read
-			// here. It is rebuilt after each full pass: with 5 themes that happens at levels 5,
-			// 10, 15.
-			var modIndex = levelIndex % m_RandomIndexList.Count;
-			if (levelIndex != 0 && (modIndex) == 0)
+			// here. It is rebuilt once its themes are used up, as a revive also takes one.
+			if (m_NextThemeIndex >= m_RandomIndexList.Count)
 			{
 				RebuildRandomList();
 			}
