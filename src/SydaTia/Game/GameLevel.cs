@@ -396,7 +396,7 @@ namespace SydaTia.Game
 		}
 
 		/// <summary>
-		/// Clears every cell, then colors a share of the cells given by initCountPrecent, picked
+		/// Clears every cell, then colors the adapter's share of the cells (GetInitCountPrecent), picked
 		/// without repeats. For example, 64 cells at 30% gives floor(19.2) = 19 tiles.
 		/// </summary>
 		private void InitBoardData()
@@ -427,7 +427,7 @@ namespace SydaTia.Game
 
 			m_RuntimeData.colorCount = m_LevelDiffData.typeCount;
 
-			int initCount = Mathf.FloorToInt(m_BoardSize.totalCount * (m_LevelDiffData.initCountPrecent / 100.0f));
+			int initCount = Mathf.FloorToInt(m_BoardSize.totalCount * (GameplayMgr.S.adapter.GetInitCountPrecent(m_LevelDiffData) / 100.0f));
 
 			int generateCount = 0;
 			while (generateCount < initCount)

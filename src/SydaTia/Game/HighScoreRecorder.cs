@@ -33,7 +33,7 @@ namespace SydaTia.Game
             {
                 // Only a score above the held one is saved and reported. Equal or lower scores are
                 // ignored.
-                if (value > m_Score)
+                if (value > higiScore)
                 {
                     m_Score = value;
                     PlayerPrefs.SetInt(m_Key, m_Score);

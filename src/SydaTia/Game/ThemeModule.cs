@@ -96,7 +96,9 @@ namespace SydaTia.Game
 		private void RandomThemeAsTotalMode(int levelIndex)
 		{
 			// The list must already be built before the first call, because its Count is read
-			// here. It is rebuilt once its themes are used up, as a revive also takes one.
+			// here. It is rebuilt once its themes are used up, as a revive also takes one. A
+			// forced pick is used up here too, so it does not carry over to the other mode.
+			m_ForceRandomNextLevel = false;
 			if (m_NextThemeIndex >= m_RandomIndexList.Count)
 			{
 				RebuildRandomList();
