@@ -29,11 +29,6 @@ namespace UnityEngine
             get { return m_Transform; }
         }
 
-        public bool activeSelf
-        {
-            get { return m_Active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return m_Active && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy); }

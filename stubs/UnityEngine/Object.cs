@@ -10,11 +10,6 @@ namespace UnityEngine
 
         public virtual string name { get; set; }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             GameObject src = original as GameObject ?? ((Component)(Object)original).gameObject;

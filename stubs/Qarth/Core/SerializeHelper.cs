@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using UnityEngine;
 
 namespace Qarth
 {
@@ -16,7 +15,6 @@ namespace Qarth
             JsonSerializerOptions options = new JsonSerializerOptions();
             options.IncludeFields = true;
             options.Converters.Add(new JsonStringEnumConverter());
-            options.Converters.Add(new SpriteConverter());
             return options;
         }
 
@@ -47,34 +45,6 @@ namespace Qarth
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllText(path, JsonSerializer.Serialize(obj, obj.GetType(), s_Options));
             return true;
-        }
-
-        // A sprite is written as its name; read from a name or from {"name": ...}.
-        private class SpriteConverter : JsonConverter<Sprite>
-        {
-            public override Sprite Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
-            {
-                Sprite sprite = new Sprite();
-                if (reader.TokenType == JsonTokenType.String)
-                {
-                    sprite.name = reader.GetString();
-                    return sprite;
-                }
-                using (JsonDocument doc = JsonDocument.ParseValue(ref reader))
-                {
-                    JsonElement name;
-                    if (doc.RootElement.TryGetProperty("name", out name))
-                    {
-                        sprite.name = name.GetString();
-                    }
-                }
-                return sprite;
-            }
-
-            public override void Write(Utf8JsonWriter writer, Sprite value, JsonSerializerOptions options)
-            {
-                writer.WriteStringValue(value.name);
-            }
         }
     }
 }
