@@ -20,9 +20,8 @@ namespace DG.Tweening
             s_NewTweens.Add(t);
         }
 
-        internal static int Kill(params object[] targets)
+        internal static void Kill(params object[] targets)
         {
-            int count = 0;
             foreach (List<Tween> list in new[] { s_Tweens, s_NewTweens })
             {
                 foreach (Tween t in list)
@@ -30,11 +29,9 @@ namespace DG.Tweening
                     if (!t.killed && !t.isSequenced && t is Tweener tw && Array.IndexOf(targets, tw.target) >= 0)
                     {
                         t.killed = true;
-                        count++;
                     }
                 }
             }
-            return count;
         }
 
         internal static void Tick(float deltaTime)

@@ -5,12 +5,11 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad,
-        InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce,
+        Linear, OutSine, InQuad, OutQuad, OutBack,
     }
 
     public enum RotateMode
     {
-        Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd,
+        FastBeyond360,
     }
 }

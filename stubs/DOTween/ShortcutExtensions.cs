@@ -1,6 +1,5 @@
 // Stand-in for DOTween's shortcut extensions (not the real library): tweens on a Transform or Image
 // value, and DOKill.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,58 +9,49 @@ namespace DG.Tweening
     {
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return new Tweener(target, () => target.localScale, v => target.localScale = v, s => endValue, duration);
+            return new Tweener(target, () => target.localScale, v => target.localScale = v, endValue, duration);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return new Tweener(target, () => target.localPosition, v => target.localPosition = v, s => endValue, duration);
+            return new Tweener(target, () => target.localPosition, v => target.localPosition = v, endValue, duration);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
             return new Tweener(target, () => new Vector3(target.localPosition.x, 0f),
                 v => target.localPosition = new Vector3(v.x, target.localPosition.y, target.localPosition.z),
-                s => new Vector3(endValue, 0f), duration);
+                new Vector3(endValue, 0f), duration);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             return new Tweener(target, () => new Vector3(target.localPosition.y, 0f),
                 v => target.localPosition = new Vector3(target.localPosition.x, v.x, target.localPosition.z),
-                s => new Vector3(endValue, 0f), duration);
+                new Vector3(endValue, 0f), duration);
         }
 
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            return new Tweener(target, () => target.localRotation.eulerAngles, v => target.localRotation = Quaternion.Euler(v),
-                s => mode >= RotateMode.WorldAxisAdd ? s + endValue
-                    : (mode == RotateMode.Fast ? s + new Vector3(Wrap(endValue.x - s.x), Wrap(endValue.y - s.y), Wrap(endValue.z - s.z)) : endValue),
-                duration);
+            return new Tweener(target, () => target.localRotation.eulerAngles, v => target.localRotation = Quaternion.Euler(v), endValue, duration);
         }
 
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {
             return new Tweener(target, () => new Vector3(target.color.a, 0f),
                 v => target.color = new Color(target.color.r, target.color.g, target.color.b, v.x),
-                s => new Vector3(endValue, 0f), duration);
+                new Vector3(endValue, 0f), duration);
         }
 
         public static Tweener DOFillAmount(this Image target, float endValue, float duration)
         {
             return new Tweener(target, () => new Vector3(target.fillAmount, 0f), v => target.fillAmount = v.x,
-                s => new Vector3(endValue, 0f), duration);
+                new Vector3(endValue, 0f), duration);
         }
 
-        public static int DOKill(this Component target)
+        public static void DOKill(this Component target)
         {
-            return DOTween.Kill(target, target.transform, target.gameObject);
-        }
-
-        private static float Wrap(float delta)
-        {
-            delta %= 360f;
-            return delta > 180f ? delta - 360f : (delta < -180f ? delta + 360f : delta);
+            DOTween.Kill(target, target.transform, target.gameObject);
         }
     }
 }

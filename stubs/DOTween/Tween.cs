@@ -76,13 +76,9 @@ namespace DG.Tweening
             float s = overshoot;
             switch (ease)
             {
-                case Ease.InSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
                 case Ease.OutSine: return MathF.Sin(t * MathF.PI / 2f);
-                case Ease.InOutSine: return 0.5f * (1f - MathF.Cos(t * MathF.PI));
                 case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return t * (2f - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-                case Ease.InBack: return t * t * ((s + 1f) * t - s);
                 case Ease.OutBack: t -= 1f; return t * t * ((s + 1f) * t + s) + 1f;
                 default: return t;
             }

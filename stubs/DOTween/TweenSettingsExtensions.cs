@@ -6,7 +6,7 @@ namespace DG.Tweening
     {
         public static T SetLoops<T>(this T t, int loops) where T : Tween
         {
-            t.loops = loops < -1 ? -1 : (loops == 0 ? 1 : loops);
+            t.loops = loops;
             return t;
         }
 

@@ -10,18 +10,17 @@ namespace DG.Tweening
         internal UnityEngine.Object target;
         private Func<Vector3> m_Getter;
         private Action<Vector3> m_Setter;
-        private Func<Vector3, Vector3> m_EndFromStart;
         private float m_Duration;
         private Vector3 m_From;
         private Vector3 m_To;
 
         internal Tweener(UnityEngine.Object target, Func<Vector3> getter, Action<Vector3> setter,
-            Func<Vector3, Vector3> endFromStart, float duration)
+            Vector3 to, float duration)
         {
             this.target = target;
             m_Getter = getter;
             m_Setter = setter;
-            m_EndFromStart = endFromStart;
+            m_To = to;
             m_Duration = duration;
             DOTween.Add(this);
         }
@@ -34,7 +33,6 @@ namespace DG.Tweening
         protected override void Startup()
         {
             m_From = m_Getter();
-            m_To = m_EndFromStart(m_From);
         }
 
         protected override void Render(float percent)

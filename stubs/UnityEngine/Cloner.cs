@@ -2,7 +2,6 @@
 // its components' fields (shallow), re-pointing references inside it at the clones; UnityEvents
 // (namespace UnityEngine.Events) start fresh.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -83,15 +82,6 @@ namespace UnityEngine
                 for (int i = 0; i < copy.Length; i++)
                 {
                     copy.SetValue(Remap(copy.GetValue(i), map), i);
-                }
-                return copy;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(type.GetGenericArguments()[0]))
-            {
-                IList copy = (IList)Activator.CreateInstance(type);
-                foreach (object item in (IList)value)
-                {
-                    copy.Add(Remap(item, map));
                 }
                 return copy;
             }

@@ -24,7 +24,6 @@ namespace UnityEngine
         public override string name
         {
             get { return m_GameObject.name; }
-            set { m_GameObject.name = value; }
         }
 
         public T GetComponent<T>()

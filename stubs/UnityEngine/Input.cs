@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
     }
 
@@ -19,12 +18,12 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button)
         {
-            return button == 0 && s_MouseDown;
+            return s_MouseDown;
         }
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return key != KeyCode.None && s_KeyDown == key;
+            return s_KeyDown == key;
         }
 
         public static void SimulateMouseDown(Vector3 screenPos)
@@ -47,7 +46,7 @@ namespace UnityEngine
             }
             s_KeyDown = s_PendingKey;
             s_PendingMouse = false;
-            s_PendingKey = KeyCode.None;
+            s_PendingKey = 0;
         }
     }
 }

@@ -22,25 +22,11 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is null || obj.m_Destroyed)
-            {
-                return;
-            }
-            GameObject go = obj as GameObject;
-            if (go != null)
+            GameObject go = (GameObject)obj;
+            if (!go.m_Destroyed)
             {
                 go.transform.Detach();
                 go.DestroyTree();
-            }
-            else if (obj is Component)
-            {
-                Component c = (Component)obj;
-                c.gameObject.m_Components.Remove(c);
-                c.Kill();
-            }
-            else
-            {
-                obj.m_Destroyed = true;
             }
         }
 
@@ -69,10 +55,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return o != null;
-        }
 
         public override bool Equals(object other)
         {

@@ -38,7 +38,7 @@ namespace UnityEngine
             SetString(key, value.ToString());
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key, string defaultValue)
         {
             string v;
             return values.TryGetValue(key, out v) ? v : defaultValue;

@@ -1,7 +1,6 @@
 // Part of the Unity stand-in (not the real engine): builds a template hierarchy from a JSON prefab
 // ("name", "active", "components" {type: {field: value}}, "children" [objects]).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -34,7 +33,7 @@ namespace UnityEngine
         private GameObject Build(JsonElement e, Transform parent)
         {
             JsonElement v;
-            GameObject go = new GameObject(e.TryGetProperty("name", out v) ? v.GetString() : "GameObject", true);
+            GameObject go = new GameObject(e.GetProperty("name").GetString(), true);
             go.m_Active = !e.TryGetProperty("active", out v) || v.GetBoolean();
             if (parent != null)
             {
@@ -73,7 +72,7 @@ namespace UnityEngine
                     return type;
                 }
             }
-            throw new Exception("Prefab: unknown component type " + name);
+            return null;
         }
 
         private void SetMember(object target, string name, JsonElement v, Transform owner)
@@ -87,13 +86,12 @@ namespace UnityEngine
                     return;
                 }
                 PropertyInfo p = t.GetProperty(name, FLAGS);
-                if (p != null && p.CanWrite)
+                if (p != null)
                 {
                     Assign(v, p.PropertyType, owner, o => p.SetValue(target, o));
                     return;
                 }
             }
-            throw new Exception("Prefab: no field " + name + " on " + target.GetType().FullName);
         }
 
         private void Assign(JsonElement v, Type type, Transform owner, Action<object> set)
@@ -105,13 +103,9 @@ namespace UnityEngine
                     string path = v.GetString();
                     m_Fixups.Add(() => set(Pick(Find(path), type)));
                 }
-                else if (v.ValueKind == JsonValueKind.Object)
-                {
-                    set(Pick(Build(v, owner), type));
-                }
                 else
                 {
-                    set(null);
+                    set(Pick(Build(v, owner), type));
                 }
                 return;
             }
@@ -132,14 +126,11 @@ namespace UnityEngine
                     set(type.IsEnum ? Enum.Parse(type, v.GetString()) : v.GetString());
                     break;
                 case JsonValueKind.Number:
-                    set(type.IsEnum ? Enum.ToObject(type, v.GetInt32()) : Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture));
+                    set(Convert.ChangeType(v.GetDouble(), type, CultureInfo.InvariantCulture));
                     break;
                 case JsonValueKind.True:
                 case JsonValueKind.False:
                     set(v.GetBoolean());
-                    break;
-                default:
-                    set(null);
                     break;
             }
         }
@@ -156,17 +147,6 @@ namespace UnityEngine
                     Assign(item, type.GetElementType(), owner, o => array.SetValue(o, k));
                 }
                 set(array);
-            }
-            else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                Type itemType = type.GetGenericArguments()[0];
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (JsonElement item in v.EnumerateArray())
-                {
-                    int k = list.Add(itemType.IsValueType ? Activator.CreateInstance(itemType) : null);
-                    Assign(item, itemType, owner, o => list[k] = o);
-                }
-                set(list);
             }
             else
             {
@@ -185,7 +165,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    set(new Color(n[0], n[1], n[2], n.Count > 3 ? n[3] : 1));
+                    set(new Color(n[0], n[1], n[2], n[3]));
                 }
             }
         }
@@ -195,23 +175,14 @@ namespace UnityEngine
             Transform t = m_Root.transform;
             foreach (string part in path.Split('/'))
             {
-                Transform next = t.m_Children.Find(c => c.name == part);
-                if (next is null)
-                {
-                    throw new Exception("Prefab " + m_Root.name + ": no object at " + path);
-                }
-                t = next;
+                t = t.m_Children.Find(c => c.name == part);
             }
             return t.gameObject;
         }
 
         private static object Pick(GameObject go, Type type)
         {
-            if (type == typeof(GameObject))
-            {
-                return go;
-            }
-            return go.GetComponent(type) ?? throw new Exception("Prefab: no " + type.Name + " on " + go.name);
+            return type == typeof(GameObject) ? go : go.GetComponent(type);
         }
     }
 }

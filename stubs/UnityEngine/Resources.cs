@@ -15,8 +15,7 @@ namespace UnityEngine
             GameObject prefab;
             if (!s_Prefabs.TryGetValue(path, out prefab))
             {
-                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
-                prefab = File.Exists(file) ? PrefabLoader.Load(file) : null;
+                prefab = PrefabLoader.Load(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json"));
                 s_Prefabs[path] = prefab;
             }
             return prefab as T;

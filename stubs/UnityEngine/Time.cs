@@ -3,11 +3,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public const float FRAME_TIME = 1f / 30f;
-
         public static float deltaTime
         {
-            get { return FRAME_TIME; }
+            get { return 1f / 30f; }
         }
 
         public static float time { get; internal set; }

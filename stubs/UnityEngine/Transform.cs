@@ -15,11 +15,6 @@ namespace UnityEngine
 
         public Quaternion localRotation { get; set; } = Quaternion.identity;
 
-        public Transform parent
-        {
-            get { return m_Parent; }
-        }
-
         public int childCount
         {
             get { return m_Children.Count; }

@@ -17,11 +17,6 @@ namespace Qarth
         public void InitAppConfig()
         {
             AppConfig data = ResMgr.S.GetAsset<AppConfig>("AppConfig");
-            if (data == null)
-            {
-                Log.w("AppConfig not found");
-                return;
-            }
             appMode = data.appMode;
             isGuideActive = data.isGuideActive;
             dumpToFile = data.dumpToFile;

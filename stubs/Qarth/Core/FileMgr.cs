@@ -5,10 +5,9 @@ namespace Qarth
 {
     public class FileMgr : TSingleton<FileMgr>
     {
-        // Null when the file does not exist.
         public Stream OpenReadStream(string path)
         {
-            return File.Exists(path) ? File.OpenRead(path) : null;
+            return File.OpenRead(path);
         }
     }
 }

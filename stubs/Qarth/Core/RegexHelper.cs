@@ -15,16 +15,9 @@ namespace Qarth
 
         public string ProcessString(string raw)
         {
-            if (string.IsNullOrEmpty(raw))
-            {
-                return raw;
-            }
             foreach (KeyValuePair<string, Func<string>> pair in m_KeyProcess)
             {
-                if (raw.Contains(pair.Key))
-                {
-                    raw = raw.Replace(pair.Key, pair.Value());
-                }
+                raw = raw.Replace(pair.Key, pair.Value());
             }
             return raw;
         }

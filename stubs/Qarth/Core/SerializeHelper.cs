@@ -1,5 +1,4 @@
 // Stand-in for Qarth's SerializeHelper (not the real framework): JSON through System.Text.Json, fields included.
-using System;
 using System.IO;
 using System.Text.Json;
 using System.Text.Json.Serialization;
@@ -18,13 +17,9 @@ namespace Qarth
             return options;
         }
 
-        // "encry" is read as plain: every caller passes false. A null stream gives default.
+        // "encry" is read as plain: every caller passes false.
         public static T DeserializeJson<T>(Stream stream, bool encry)
         {
-            if (stream == null)
-            {
-                return default(T);
-            }
             using (stream)
             {
                 return JsonSerializer.Deserialize<T>(stream, s_Options);
@@ -36,15 +31,9 @@ namespace Qarth
             return JsonSerializer.Deserialize<T>(data, s_Options);
         }
 
-        public static bool SerializeJson(string path, object obj, bool encry)
+        public static void SerializeJson(string path, object obj, bool encry)
         {
-            if (obj == null)
-            {
-                return false;
-            }
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllText(path, JsonSerializer.Serialize(obj, obj.GetType(), s_Options));
-            return true;
         }
     }
 }

@@ -37,22 +37,20 @@ namespace Qarth
         }
 
         // Handlers registered during the send wait for the next one; ones removed during it are skipped.
-        public bool Send<T>(T key, params object[] param) where T : IConvertible
+        public void Send<T>(T key, params object[] param) where T : IConvertible
         {
             int id = key.ToInt32(null);
             List<OnEvent> list;
-            if (!m_Handlers.TryGetValue(id, out list) || list.Count == 0)
+            if (m_Handlers.TryGetValue(id, out list))
             {
-                return false;
-            }
-            foreach (OnEvent fun in list.ToArray())
-            {
-                if (list.Contains(fun))
+                foreach (OnEvent fun in list.ToArray())
                 {
-                    fun(id, param);
+                    if (list.Contains(fun))
+                    {
+                        fun(id, param);
+                    }
                 }
             }
-            return true;
         }
     }
 }

@@ -7,11 +7,8 @@ namespace Qarth
     public class FSMStateFactory<T>
     {
         private Dictionary<int, FSMState<T>> m_States = new Dictionary<int, FSMState<T>>();
-        private bool m_AlwaysCreate;
-
         public FSMStateFactory(bool alwaysCreate)
         {
-            m_AlwaysCreate = alwaysCreate;
         }
 
         public void RegisterState<K>(K id, FSMState<T> state) where K : IConvertible
@@ -19,15 +16,9 @@ namespace Qarth
             m_States[id.ToInt32(null)] = state;
         }
 
-        // With alwaysCreate a fresh state of the registered one's type is given each time.
         public FSMState<T> GetState(int id)
         {
-            FSMState<T> state;
-            if (!m_States.TryGetValue(id, out state))
-            {
-                return null;
-            }
-            return m_AlwaysCreate ? (FSMState<T>)Activator.CreateInstance(state.GetType()) : state;
+            return m_States[id];
         }
     }
 }

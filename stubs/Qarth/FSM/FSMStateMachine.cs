@@ -21,11 +21,6 @@ namespace Qarth
         public void SetCurrentStateByID<K>(K id) where K : IConvertible
         {
             FSMState<T> next = stateFactory.GetState(id.ToInt32(null));
-            if (next == null)
-            {
-                Log.e("FSM state not found: " + id);
-                return;
-            }
             if (currentState != null)
             {
                 currentState.Exit(m_Entity);

@@ -30,7 +30,7 @@ namespace Qarth
         public void StartGuideTrack()
         {
             string path = FilePath.streamingAssetsPath + "config/guide.csv";
-            if (PlayerPrefs.GetInt(KEY_FINISH, 0) == 1 || m_Steps.Count > 0 || !File.Exists(path))
+            if (PlayerPrefs.GetInt(KEY_FINISH, 0) == 1)
             {
                 return;
             }
@@ -48,7 +48,7 @@ namespace Qarth
                 {
                     if (fieldIndex[col] >= 0)
                     {
-                        row[fieldIndex[col]] = reader.ReadString().Trim();
+                        row[fieldIndex[col]] = reader.ReadString();
                     }
                 }
                 GuideStep step = new GuideStep();
@@ -90,13 +90,7 @@ namespace Qarth
 
         private void RunStep(GuideStep step)
         {
-            Type type;
-            if (step.command == null || !m_Commands.TryGetValue(step.command, out type))
-            {
-                Log.e("[Guide] command not registered: " + step.command);
-                return;
-            }
-            AbstractGuideCommand command = (AbstractGuideCommand)Activator.CreateInstance(type);
+            AbstractGuideCommand command = (AbstractGuideCommand)Activator.CreateInstance(m_Commands[step.command]);
             command.SetParam(new object[] { step.param });
             command.Start();
         }

@@ -20,14 +20,7 @@ namespace Qarth
 
         public T GetCom<T>() where T : AbstractModule
         {
-            foreach (AbstractModule com in m_Modules)
-            {
-                if (com is T)
-                {
-                    return (T)com;
-                }
-            }
-            return null;
+            return (T)m_Modules.Find(com => com is T);
         }
 
         protected virtual void Awake()

@@ -1,5 +1,5 @@
 // Stand-in for Qarth's DataStreamReader (not the real framework): reads a CSV table (first line the
-// column names, then one row a line; "quoted" cells may hold commas).
+// column names, then one row a line).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,30 +15,26 @@ namespace Qarth
 
         public DataStreamReader(byte[] data)
         {
-            string text = new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
-            foreach (string line in text.Split('\n'))
+            foreach (string line in Encoding.UTF8.GetString(data).Split('\n', StringSplitOptions.RemoveEmptyEntries))
             {
-                if (line.Trim().Length > 0)
-                {
-                    m_Rows.Add(SplitLine(line.TrimEnd('\r')));
-                }
+                m_Rows.Add(line.Split(','));
             }
         }
 
         public int GetRowCount()
         {
-            return Math.Max(0, m_Rows.Count - 1);
+            return m_Rows.Count - 1;
         }
 
         // For each column, the field number its name has in fieldHead, or -1.
         public int[] GetFieldIndex(Dictionary<string, int> fieldHead)
         {
-            string[] head = m_Rows.Count > 0 ? m_Rows[0] : new string[0];
+            string[] head = m_Rows[0];
             int[] result = new int[head.Length];
             for (int i = 0; i < head.Length; i++)
             {
                 int index;
-                result[i] = fieldHead.TryGetValue(head[i].Trim(), out index) ? index : -1;
+                result[i] = fieldHead.TryGetValue(head[i], out index) ? index : -1;
             }
             return result;
         }
@@ -49,7 +45,7 @@ namespace Qarth
             if (m_Row < m_Rows.Count)
             {
                 string[] row = m_Rows[m_Row];
-                while (++m_Col < row.Length && m_Col < m_Rows[0].Length)
+                while (++m_Col < row.Length)
                 {
                     if (row[m_Col].Length > 0)
                     {
@@ -70,46 +66,15 @@ namespace Qarth
         public int ReadInt()
         {
             int value;
-            int.TryParse(ReadString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+            int.TryParse(ReadString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
             return value;
         }
 
         public float ReadFloat()
         {
             float value;
-            float.TryParse(ReadString().Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+            float.TryParse(ReadString(), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
             return value;
-        }
-
-        private static string[] SplitLine(string line)
-        {
-            List<string> cells = new List<string>();
-            StringBuilder cell = new StringBuilder();
-            bool quoted = false;
-            for (int i = 0; i < line.Length; i++)
-            {
-                char c = line[i];
-                if (c == '"' && quoted && i + 1 < line.Length && line[i + 1] == '"')
-                {
-                    cell.Append(c);
-                    i++;
-                }
-                else if (c == '"')
-                {
-                    quoted = !quoted;
-                }
-                else if (c == ',' && !quoted)
-                {
-                    cells.Add(cell.ToString());
-                    cell.Clear();
-                }
-                else
-                {
-                    cell.Append(c);
-                }
-            }
-            cells.Add(cell.ToString());
-            return cells.ToArray();
         }
     }
 }

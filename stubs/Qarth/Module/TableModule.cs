@@ -15,42 +15,21 @@ namespace Qarth
             BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
-                Type[] types;
-                try
+                foreach (Type type in assembly.GetTypes())
                 {
-                    types = assembly.GetTypes();
-                }
-                catch (ReflectionTypeLoadException e)
-                {
-                    types = e.Types;
-                }
-                foreach (Type type in types)
-                {
-                    if (type == null || !type.Name.StartsWith("TD") || !type.Name.EndsWith("Table"))
+                    if (!type.Name.StartsWith("TD") || !type.Name.EndsWith("Table"))
                     {
                         continue;
                     }
                     PropertyInfo property = type.GetProperty("metaData", flags);
-                    FieldInfo field = type.GetField("metaData", flags);
-                    TDTableMetaData meta = (property != null ? property.GetValue(null) : field != null ? field.GetValue(null) : null) as TDTableMetaData;
+                    TDTableMetaData meta = property?.GetValue(null) as TDTableMetaData;
                     if (meta != null)
                     {
-                        LoadTable(meta);
+                        meta.onParse(File.ReadAllBytes(FilePath.streamingAssetsPath + "config/" + meta.tableName + ".csv"));
                     }
                 }
             }
             isTableLoadFinish = true;
-        }
-
-        private void LoadTable(TDTableMetaData meta)
-        {
-            string path = FilePath.streamingAssetsPath + "config/" + meta.tableName + ".csv";
-            if (!File.Exists(path))
-            {
-                Log.e("Table file not found: " + path);
-                return;
-            }
-            meta.onParse(File.ReadAllBytes(path));
         }
     }
 }

@@ -10,10 +10,10 @@ namespace Qarth
         private readonly GameObject m_Prefab;
         private readonly Transform m_Root;
         private readonly int m_MaxCount;
-        private readonly IPoolStrategy m_Strategy;
+        private readonly UIPoolStrategy m_Strategy;
         private readonly Stack<GameObject> m_Cache = new Stack<GameObject>();
 
-        public GameObjectPool(string poolName, GameObject prefab, Transform parent, int maxCount, int initCount, IPoolStrategy strategy)
+        public GameObjectPool(string poolName, GameObject prefab, Transform parent, int maxCount, int initCount, UIPoolStrategy strategy)
         {
             m_Prefab = prefab;
             m_Root = new GameObject(poolName).transform;

@@ -5,7 +5,7 @@ namespace Qarth
 {
     public class GameObjectPoolMgr : TMonoSingleton<GameObjectPoolMgr>
     {
-        public GameObjectPool CreatePool(string poolName, GameObject prefab, int maxCount, int initCount, IPoolStrategy strategy)
+        public GameObjectPool CreatePool(string poolName, GameObject prefab, int maxCount, int initCount, UIPoolStrategy strategy)
         {
             return new GameObjectPool(poolName, prefab, transform, maxCount, initCount, strategy);
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Qarth
 {
-    public class UIPoolStrategy : TSingleton<UIPoolStrategy>, IPoolStrategy
+    public class UIPoolStrategy : TSingleton<UIPoolStrategy>
     {
         public void OnAllocate(GameObject go)
         {

@@ -16,12 +16,7 @@ namespace Qarth
         public void InitResMgr()
         {
             m_Paths = new Dictionary<string, string>();
-            string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-            if (!Directory.Exists(root))
-            {
-                return;
-            }
-            string[] files = Directory.GetFiles(root, "*", SearchOption.AllDirectories);
+            string[] files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources"), "*", SearchOption.AllDirectories);
             Array.Sort(files, StringComparer.Ordinal);
             foreach (string file in files)
             {
@@ -33,7 +28,7 @@ namespace Qarth
         {
             object asset = LoadAsset(name);
             byte[] json = asset as byte[];
-            if (json != null && typeof(T) != typeof(byte[]))
+            if (json != null)
             {
                 asset = SerializeHelper.DeserializeJson<T>(json);
                 m_Assets[name] = asset;
@@ -81,7 +76,7 @@ namespace Qarth
             }
             else
             {
-                Texture2D texture = new Texture2D(2, 2);
+                Texture2D texture = new Texture2D();
                 texture.name = name;
                 asset = texture;
             }

@@ -1,5 +1,5 @@
 // Stand-in for Qarth's SpritesData (not the real framework): a named list of sprites, read from JSON
-// such as {"spritesList": [{"name": "fruit_0"}, ...]} (a plain name string also works).
+// such as {"spritesList": [{"name": "fruit_0"}, ...]}.
 using System.Collections.Generic;
 using UnityEngine;
 

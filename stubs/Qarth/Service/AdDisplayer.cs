@@ -30,10 +30,7 @@ namespace Qarth
         {
             bool ready = AdsMgr.S.isInit;
             Log.i("[Ads] Show " + m_PlacementID + " tag=" + tag + " shown=" + ready + " rewarded=" + ready);
-            if (m_Callback != null)
-            {
-                m_Callback(ready, ready, m_PlacementID);
-            }
+            m_Callback(ready, ready, m_PlacementID);
         }
     }
 }

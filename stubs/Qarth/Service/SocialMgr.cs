@@ -47,8 +47,7 @@ namespace Qarth
 
         public string GetMarketDetailPageURL()
         {
-            List<string> values = GetConfig("MarketDetailPageURL");
-            return values != null ? values[0] : string.Empty;
+            return GetConfig("MarketDetailPageURL")[0];
         }
 
         public void ShareTextWithURL(string title, string text, string url)
@@ -56,11 +55,11 @@ namespace Qarth
             Log.i("[Social] ShareTextWithURL " + title + " | " + text + " | " + url);
         }
 
-        // A random Value among the rows of this Key; null when there is none.
+        // A random Value among the rows of this Key.
         public string GetRandomLanguageConfig(string key)
         {
             List<string> values = GetConfig(key);
-            return values != null ? values[RandomHelper.Range(0, values.Count)] : null;
+            return values[RandomHelper.Range(0, values.Count)];
         }
 
         public void RecordOpenRatePanel()
@@ -79,38 +78,27 @@ namespace Qarth
             if (m_Config == null)
             {
                 m_Config = new Dictionary<string, List<string>>();
-                string path = FilePath.streamingAssetsPath + "config/social.csv";
-                if (File.Exists(path))
+                DataStreamReader reader = new DataStreamReader(File.ReadAllBytes(FilePath.streamingAssetsPath + "config/social.csv"));
+                Dictionary<string, int> head = new Dictionary<string, int>();
+                head.Add("Key", 0);
+                head.Add("Value", 1);
+                int[] fieldIndex = reader.GetFieldIndex(head);
+                for (int i = reader.GetRowCount(); i > 0; i--)
                 {
-                    DataStreamReader reader = new DataStreamReader(File.ReadAllBytes(path));
-                    Dictionary<string, int> head = new Dictionary<string, int>();
-                    head.Add("Key", 0);
-                    head.Add("Value", 1);
-                    int[] fieldIndex = reader.GetFieldIndex(head);
-                    for (int i = reader.GetRowCount(); i > 0; i--)
+                    string[] row = new string[2];
+                    int col;
+                    while ((col = reader.MoreFieldOnRow()) != -1)
                     {
-                        string[] row = new string[2];
-                        int col;
-                        while ((col = reader.MoreFieldOnRow()) != -1)
-                        {
-                            if (fieldIndex[col] >= 0)
-                            {
-                                row[fieldIndex[col]] = reader.ReadString();
-                            }
-                        }
-                        if (row[0] != null && row[1] != null)
-                        {
-                            if (!m_Config.ContainsKey(row[0]))
-                            {
-                                m_Config.Add(row[0], new List<string>());
-                            }
-                            m_Config[row[0]].Add(row[1]);
-                        }
+                        row[fieldIndex[col]] = reader.ReadString();
                     }
+                    if (!m_Config.ContainsKey(row[0]))
+                    {
+                        m_Config.Add(row[0], new List<string>());
+                    }
+                    m_Config[row[0]].Add(row[1]);
                 }
             }
-            List<string> values;
-            return m_Config.TryGetValue(key, out values) ? values : null;
+            return m_Config[key];
         }
     }
 }

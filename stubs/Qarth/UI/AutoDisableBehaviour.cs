@@ -12,7 +12,6 @@ namespace Qarth
 
         public float delayTime
         {
-            get { return m_DelayTime; }
             set { m_DelayTime = value; }
         }
 

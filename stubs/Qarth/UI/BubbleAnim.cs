@@ -9,14 +9,9 @@ namespace Qarth
         public static Sequence PlayBubbleAction2(Transform transform, float duration, float delay)
         {
             Vector3 scale = transform.localScale;
-            Sequence sq = DOTween.Sequence();
-            if (delay > 0)
-            {
-                sq.AppendInterval(delay);
-            }
-            sq.Append(transform.DOScale(scale * 1.2f, duration * 0.5f))
+            return DOTween.Sequence().AppendInterval(delay)
+                .Append(transform.DOScale(scale * 1.2f, duration * 0.5f))
                 .Append(transform.DOScale(scale, duration * 0.5f));
-            return sq;
         }
     }
 }

@@ -6,17 +6,14 @@ namespace Qarth
     {
         protected internal override void OnPanelOpen(params object[] args)
         {
-            TransitionHelper.OpenParam param = args != null && args.Length > 0 ? args[0] as TransitionHelper.OpenParam : null;
-            if (param != null)
+            TransitionHelper.OpenParam param = (TransitionHelper.OpenParam)args[0];
+            if (param.needClosePrePanel)
             {
-                if (param.needClosePrePanel)
-                {
-                    TMonoSingleton<UIMgr>.S.ClosePanel(param.prePanel);
-                }
-                if (param.hasNextPanel)
-                {
-                    TMonoSingleton<UIMgr>.S.OpenPanel(param.nextPanelUIID, param.openParam);
-                }
+                TMonoSingleton<UIMgr>.S.ClosePanel(param.prePanel);
+            }
+            if (param.hasNextPanel)
+            {
+                TMonoSingleton<UIMgr>.S.OpenPanel(param.nextPanelUIID, param.openParam);
             }
             CloseSelfPanel();
         }

@@ -26,11 +26,7 @@ namespace Qarth
             }
             transform.DOKill();
             transform.localPosition = m_StartPos;
-            Tweener move = transform.DOLocalMove(m_EndPos, m_Duration);
-            if (delay > 0)
-            {
-                DOTween.Sequence().AppendInterval(delay).Append(move);
-            }
+            transform.DOLocalMove(m_EndPos, m_Duration);
         }
     }
 }

@@ -21,8 +21,7 @@ namespace Qarth
 
         internal static string GetPath(int uiID)
         {
-            string path;
-            return s_Paths.TryGetValue(uiID, out path) ? path : null;
+            return s_Paths[uiID];
         }
     }
 

@@ -73,19 +73,8 @@ namespace Qarth
             AbstractPanel panel = info.panel;
             if (panel == null)
             {
-                string path = string.Format(PanelData.PREFIX_PATH, UIDataTable.GetPath(info.uiID));
-                if (path.StartsWith("Resources/"))
-                {
-                    path = path.Substring("Resources/".Length);
-                }
-                GameObject template = Resources.Load<GameObject>(path);
-                if (template == null)
-                {
-                    Log.e("UIMgr: no panel prefab " + path);
-                    m_Panels.Remove(info);
-                    return;
-                }
-                panel = Object.Instantiate(template, m_UIRoot.transform).GetComponent<AbstractPanel>();
+                string path = string.Format(PanelData.PREFIX_PATH, UIDataTable.GetPath(info.uiID)).Substring("Resources/".Length);
+                panel = Object.Instantiate(Resources.Load<GameObject>(path), m_UIRoot.transform).GetComponent<AbstractPanel>();
                 info.panel = panel;
                 panel.m_UIID = info.uiID;
                 panel.m_DependIDs = new List<int>();
