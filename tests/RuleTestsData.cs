@@ -42,6 +42,13 @@ namespace Tests
                     Assert.Equal(i % 2 == 0 ? 4 : 1, themes.themeID);
                 }
             });
+            GameFixture.WithTable(TDThemeTable.metaData, "Id,Name,Count\n1,A,8\n2,B,5\n", () =>
+            {
+                ThemeModule themes = GameMgr.S.themeModule;
+                themes.ActiveTheme(1);
+                themes.RandomTheme(TDLevelTable.count);
+                Assert.Equal(1, themes.themeID);
+            });
         }
 
         [Fact]

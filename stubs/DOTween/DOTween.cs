@@ -26,7 +26,7 @@ namespace DG.Tweening
             {
                 foreach (Tween t in list)
                 {
-                    if (!t.killed && !t.isSequenced && t is Tweener tw && Array.IndexOf(targets, tw.target) >= 0)
+                    if (!t.killed && !t.isSequenced && Array.IndexOf(targets, t.target) >= 0)
                     {
                         t.killed = true;
                     }

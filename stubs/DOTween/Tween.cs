@@ -10,6 +10,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal float overshoot = 1.70158f;
         internal TweenCallback onComplete;
+        internal UnityEngine.Object target;
         internal bool isSequenced;
         internal bool killed;
         internal bool started;

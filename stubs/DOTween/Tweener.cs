@@ -7,7 +7,6 @@ namespace DG.Tweening
 {
     public class Tweener : Tween
     {
-        internal UnityEngine.Object target;
         private Func<Vector3> m_Getter;
         private Action<Vector3> m_Setter;
         private float m_Duration;

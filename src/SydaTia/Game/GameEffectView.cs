@@ -79,7 +79,8 @@ namespace SydaTia.Game
                 dir = -1;
             }
 
-            float removeX = cell.localPosition.x + dir * RandomHelper.Range(90, 180);
+            // The drift target is taken in this view's space, where the cell moves below.
+            float removeX = transform.InverseTransformPoint(cell.position).x + dir * RandomHelper.Range(90, 180);
             
             // Reparenting to this view before reading localPosition puts curPos in this view's
             // space.
@@ -117,10 +118,9 @@ namespace SydaTia.Game
             m_InvalidClickImage.DOKill();
             m_InvalidClickImage.transform.localPosition = pos;
             m_InvalidClickImage.color = Color.white;
-            // The fade is a plain sequence that DOKill on the image does not target; a second
-            // click soon after can still be faded by the earlier sequence.
+            // The fade sequence targets the image, so DOKill on the image stops it too.
             DOTween.Sequence().AppendInterval(m_AnimSetting.lineAnimHoldDuration)
-                .Append(m_InvalidClickImage.DOFade(0, m_AnimSetting.lineAnimShowDuration));
+                .Append(m_InvalidClickImage.DOFade(0, m_AnimSetting.lineAnimShowDuration)).SetTarget(m_InvalidClickImage);
         }
         
         public void ShowRightClickEffect(Vector3 pos)
@@ -129,7 +129,7 @@ namespace SydaTia.Game
             m_RightClickImage.transform.localPosition = pos;
             m_RightClickImage.color = Color.white;
             DOTween.Sequence().AppendInterval(m_AnimSetting.lineAnimHoldDuration)
-                .Append(m_RightClickImage.DOFade(0, m_AnimSetting.lineAnimShowDuration));
+                .Append(m_RightClickImage.DOFade(0, m_AnimSetting.lineAnimShowDuration)).SetTarget(m_RightClickImage);
         }
 
         public void ShowTipsClickEffect(Vector3 pos)

@@ -159,6 +159,9 @@ namespace SydaTia.Game
 
 			m_RuntimeData = data;
 
+			levelStartTime = Time.realtimeSinceStartup;
+			clickRightCount = 0;
+			clickWrongCount = 0;
 			m_LevelData = TDLevelTable.GetLevelByIndex(levelIndex);
 			m_LevelDiffData = TDLevelDiffTable.GetLevelDiffByIndex(levelIndex);
 
@@ -190,6 +193,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public void StartLevel(int x, int y)
 		{
+			m_IsResumeLevel = false;
 
 			if (m_RuntimeData == null)
 			{

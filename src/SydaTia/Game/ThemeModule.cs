@@ -122,12 +122,15 @@ namespace SydaTia.Game
 				for (int i = 0; i < dataList.Count; i++)
 				{
 					// This skips themes with fewer sprites than the level's typeCount. It also
-					// skips the current theme, so a random pick always changes the theme.
+					// skips the current theme, so a random pick changes the theme when another fits.
 					if (dataList[i].count < diff.typeCount || dataList[i].id == m_ThemeID)
 						continue;
 
 					randomID.Add(dataList[i].id);
 				}
+				// When only the current theme has enough sprites, it is kept.
+				if (randomID.Count == 0)
+					randomID.Add(m_ThemeID);
 
 				// The flag is cleared here so it affects only one pick.
 				m_ForceRandomNextLevel = false;
