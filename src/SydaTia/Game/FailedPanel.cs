@@ -67,8 +67,6 @@ namespace SydaTia.Game
             {
                 OpenDependPanel<UIID>(UIID.DebugPanel);
             }
-            GameLevel tmpGameLevel = GameMgr.S.gameplayMgr.gameLevel;
-
             ShowWatchADPanel();
 
             UpdateUI();

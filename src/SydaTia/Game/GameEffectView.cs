@@ -102,11 +102,11 @@ namespace SydaTia.Game
             sRotate.Append(cell.DOLocalRotate(new Vector3(0, 0, -dir * RandomHelper.Range(80, 180)), animDuration, RotateMode.FastBeyond360));
             // The sideways drift runs for the full totalTime, so it can outlast the vertical
             // sequence.
-            Sequence sAlpha = sRotate.Join(cell.DOLocalMoveX(removeX, totalTime));
+            sRotate.Join(cell.DOLocalMoveX(removeX, totalTime));
 			
             // callBack receives the cell only when both the movement and the rotation/drift have
             // finished.
-            DOTween.Sequence().Append(sMove).Join(sAlpha).OnComplete(() =>
+            DOTween.Sequence().Append(sMove).Join(sRotate).OnComplete(() =>
             {
                 callBack?.Invoke(cell);
             });

@@ -281,8 +281,8 @@ namespace SydaTia.Game
 			m_RuntimeData.isDirty = true;
 			m_RuntimeData.alreadyGenerateCount++;
 
-			// Caps emptyControlTime just below 5 whenever a tile appears.
-			if (emptyControlTime > 5.0f)
+			// Caps emptyControlTime just below TIPS_TIME whenever a tile appears.
+			if (emptyControlTime > TipsSkill.TIPS_TIME)
 			{
 				emptyControlTime = 4.99f;
 			}
@@ -304,7 +304,7 @@ namespace SydaTia.Game
 			{
 				Generate();
 			}
-			m_RuntimeData.generateTimeAdjust += GameplayMgr.S.adapter.GetWrongClickAdjustTime(clickWrongCount); ;
+			m_RuntimeData.generateTimeAdjust += GameplayMgr.S.adapter.GetWrongClickAdjustTime(clickWrongCount);
 		}
 
 		public void FinishLevel()

@@ -46,7 +46,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// Local Y grows upward, so the row is measured downward from the top-left cell centre.
-		/// CellIndex receives floats here, and how it rounds them is not shown.
+		/// CellIndex rounds the floats to the nearest cell.
 		/// </summary>
 		public CellIndex LocalPos2Index(Vector3 pos)
 		{

@@ -30,9 +30,7 @@ namespace SydaTia.Game
 				return m_DataList[count - 1];
 			}
 
-			TDLevelDiff diff = null;
-
-			diff = GetData(level.levelDiff);
+			TDLevelDiff diff = GetData(level.levelDiff);
 
 			if (diff == null)
 				diff = m_DataList[count - 1];
